@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
 using Charts;
-using VariabiliDati;
 using Microsoft.WindowsCE.Forms;
 using System.Diagnostics;
 using System.Collections.Generic;

@@ -32,7 +32,7 @@ namespace PriviMex
         /// <param name="vCC5"></param>
         /// <param name="Diss"></param>
         /// <param name="Temp"></param>
-        public void SetLoadTest(string vfilename, ChartCptu vCC1, ChartCptu vCC2, ChartCptu vCC3, ChartCptu vCC4, ChartCptu vCC5, DT Diss, DT Temp)
+        public void SetLoadTest(string vfilename, ChartCptu vCC1, ChartCptu vCC2, ChartCptu vCC3, ChartCptu vCC4, ChartCptu vCC5, Charts.DT Diss, Charts.DT Temp)
         {
             // Must run before LoadT, which uses the stored file name and charts.
             filename = vfilename;
