@@ -71,7 +71,7 @@ namespace PriviMex
             lbOLN.Text = langStr[Lang * 32 + 05];
             btnCancel.Text = langStr[Lang * 32 + 06];
             btnTestN.Text = langStr[Lang * 32 + 07];
-            tabTest.Text = langStr[Lang * 32 + 08];
+            tabTestInfo.Text = langStr[Lang * 32 + 08];
             lbT1.Text = langStr[Lang * 32 + 09];
             lbT2.Text = langStr[Lang * 32 + 10];
             lbT3.Text = langStr[Lang * 32 + 11];
