@@ -694,7 +694,7 @@ namespace PriviMex
 
                 Text = "TELLAZA TGAS-12 S-CPTu SYSTEM" + " - " + Dati.FileInfo.Name;
 
-                Charts.Visible = Live.Visible = DissTest.Visible = TempTest.Visible = Seismic.Visible = true;
+                Charts.Enabled = Live.Enabled = DissTest.Enabled = TempTest.Enabled = Seismic.Enabled = true;
 
                 // btnBack_Click restores the main buttons before StartP disables them.
                 btnBack_Click(sender, e);
@@ -800,7 +800,7 @@ namespace PriviMex
 
             btnNew.Visible = btnOpen.Visible = btnBack.Visible = btnFS.Visible = true;
 
-            btnStart.Visible = btnSettings.Visible = Seismic.Visible = btnClose.Visible = false;
+            btnStart.Visible = btnSettings.Visible = Seismic.Enabled = btnClose.Visible = false;
         }
 
         private void btnBack_Click(object sender, System.EventArgs e)
@@ -809,7 +809,7 @@ namespace PriviMex
 
             btnFS.Enabled = false;
 
-            btnStart.Visible = btnSettings.Visible = Seismic.Visible = btnClose.Visible = true;
+            btnStart.Visible = btnSettings.Visible = Seismic.Enabled = btnClose.Visible = true;
 
             btnNew.Visible = btnOpen.Visible = btnBack.Visible = btnFS.Visible = false;
         }
@@ -823,7 +823,7 @@ namespace PriviMex
         {
             if (tabTestMain.SelectedIndex == 0 || tabTestMain.SelectedIndex == 1)
             {
-                if (Charts.Visible && Live.Visible)
+                if (Charts.Enabled && Live.Enabled)
                 {
                     screen_on(false);
                     tabTestMain.TabPages[tabTestMain.SelectedIndex].Text = "***" + tabTestMain.TabPages[tabTestMain.SelectedIndex].Text + "***";
@@ -843,7 +843,7 @@ namespace PriviMex
 
             if (tabTestMain.SelectedIndex == 2)
             {
-                if (DissTest.Visible && Charts.Visible)
+                if (DissTest.Enabled && Charts.Enabled)
                 {
                     screen_on(false);
                     tabTestMain.TabPages[tabTestMain.SelectedIndex].Text = "***" + tabTestMain.TabPages[tabTestMain.SelectedIndex].Text + "***";
@@ -853,7 +853,7 @@ namespace PriviMex
                     {
                         // During a dissipation test the other pages are hidden and btnClose is
                         // disabled.
-                        screen_on(Setting.Sby); Charts.Visible = Live.Visible = TempTest.Visible = Seismic.Visible = btnClose.Enabled = false; Pun.RS485_Open(); TProbe.Enabled = TEnc.Enabled = true; 
+                        screen_on(Setting.Sby); Charts.Enabled = Live.Enabled = TempTest.Enabled = Seismic.Enabled = btnClose.Enabled = false; Pun.RS485_Open(); TProbe.Enabled = TEnc.Enabled = true; 
                         DTD.SetTabPages(Charts, Live, TempTest, Seismic, tabTestMain);
                         DTD.DTI(false, Dati.FileInfo.Site, Dati.FileInfo.Name, Dati.FileSett.divchar, Dati.DataElab.Depth, true, Dati.FileInfo.Hydro);
                     }
@@ -867,7 +867,7 @@ namespace PriviMex
 
             if (tabTestMain.SelectedIndex == 3)
             {
-                if (TempTest.Visible && Charts.Visible && Dati.Probe.TempOn == 1)
+                if (TempTest.Enabled && Charts.Enabled && Dati.Probe.TempOn == 1)
                 {
                     screen_on(false);
                     tabTestMain.TabPages[tabTestMain.SelectedIndex].Text = "***" + tabTestMain.TabPages[tabTestMain.SelectedIndex].Text + "***";
@@ -875,7 +875,7 @@ namespace PriviMex
 
                     if (isOnAcq)
                     {
-                        Charts.Visible = Live.Visible = DissTest.Visible = Seismic.Visible = btnClose.Enabled = false; Pun.RS485_Open(); TProbe.Enabled = TEnc.Enabled = true;
+                        Charts.Enabled = Live.Enabled = DissTest.Enabled = Seismic.Enabled = btnClose.Enabled = false; Pun.RS485_Open(); TProbe.Enabled = TEnc.Enabled = true;
                         DTT.SetTabPages(Charts, Live, DissTest, Seismic, tabTestMain);
                         DTT.DTI(false, Dati.FileInfo.Site, Dati.FileInfo.Name, Dati.FileSett.divchar, Dati.DataElab.Depth, false, Dati.FileInfo.Hydro);
                     }
@@ -889,7 +889,7 @@ namespace PriviMex
 
             if (tabTestMain.SelectedIndex == 4)
             {
-                if (Seismic.Visible && Charts.Visible)
+                if (Seismic.Enabled && Charts.Enabled)
                 {
                     if (Dati.SSett.baudrate == 115200 || Dati.SSett.Geophone > 0)
                     {
@@ -898,7 +898,7 @@ namespace PriviMex
                         tabTestMain.TabPages[OldSelectedIndex].Text = tabTestMain.TabPages[OldSelectedIndex].Text.Trim('*');
 
                         if (isOnAcq) {
-                            Charts.Visible = Live.Visible = DissTest.Visible = TempTest.Visible = btnClose.Enabled = false;
+                            Charts.Enabled = Live.Enabled = DissTest.Enabled = TempTest.Enabled = btnClose.Enabled = false;
 
                             // Timers stop before Seis, which takes over the RS485 line and closes
                             // the probe link.
@@ -1048,7 +1048,7 @@ namespace PriviMex
             // Pages are shown again before tab 0 is selected. The index handler then reopens the
             // probe link and restarts the timers while acquiring; with the pages hidden it would
             // revert the selection.
-            Charts.Visible = Live.Visible = DissTest.Visible = TempTest.Visible = true;
+            Charts.Enabled = Live.Enabled = DissTest.Enabled = TempTest.Enabled = true;
 
             tabTestMain.SelectedIndex = 0;
         }

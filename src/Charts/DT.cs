@@ -209,7 +209,7 @@ namespace Charts
             btnStop.Enabled = false;
             if (tabs != null)
             {
-                foreach (TabPage p in pages) { p.Visible = true; }
+                foreach (TabPage p in pages) { p.Enabled = true; }
                 tabs.SelectedIndex = 0;
             }
         }
