@@ -230,6 +230,8 @@ namespace PriviMex
                 var frm2 = new Lang(); frm2.ShowDialog();
                 System.Windows.Forms.Application.Exit();
                 System.Diagnostics.Process.Start(@"\FFSDISK\TGAS12\TGAS12.EXE", "");
+                // Under Mono, Exit from this modal dialog leaves the main loop running.
+                System.Environment.Exit(0);
             }
         }
     }
