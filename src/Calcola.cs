@@ -54,7 +54,7 @@ namespace PriviMex
             // scaled Qc times Probe.Tilt / 10000, so the ×5 must come before the subtraction.
             if (Dati.Probe.Name.Contains("N"))
             {
-                double TEMP = Dati.Probe.Tilt / 10000;
+                double TEMP = Dati.Probe.Tilt / 10000.0;
                 Dati.DataElabRT.Qc = Dati.DataElabRT.Qc * 5;
                 Dati.DataElabRT.Fs = Dati.DataElabRT.Fs * 3;
                 Dati.DataElabRT.Fs = Dati.DataElabRT.Fs - (Dati.DataElabRT.Qc * TEMP);
@@ -132,7 +132,7 @@ namespace PriviMex
 
             if (Dati.Probe.Name.Contains("N"))
             {
-                double TEMP = Dati.Probe.Tilt / 10000;
+                double TEMP = Dati.Probe.Tilt / 10000.0;
                 Dati.DataElab.Qc = Dati.DataElab.Qc * 5;
                 Dati.DataElab.Fs = Dati.DataElab.Fs * 3;
                 Dati.DataElab.Fs = Dati.DataElab.Fs - (Dati.DataElab.Qc * TEMP);

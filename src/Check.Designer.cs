@@ -59,6 +59,7 @@ namespace PriviMex
             // ECOM
             // 
             this.ECOM.BaudRate = 115200;
+            this.ECOM.PortName = "COM1";
             // 
             // Polling
             // 

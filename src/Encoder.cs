@@ -19,8 +19,6 @@ namespace PriviMex
         public Encoder()
         {
             RS232 = new SerialPort("COM1", 115200, Parity.None, 8, StopBits.One);
-            RS232.DiscardNull = true;
-            RS232.ReceivedBytesThreshold = 16;
         }
 
         public void RS232_Read()

@@ -1357,7 +1357,6 @@ namespace PriviMex
             // 
             // RS485
             // 
-            this.RS485.DiscardNull = true;
             this.RS485.PortName = "COM3";
             this.RS485.ReadTimeout = 2000;
             // 

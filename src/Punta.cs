@@ -17,8 +17,6 @@ namespace PriviMex
                                                            System.IO.Ports.Parity.None,
                                                            8,
                                                            System.IO.Ports.StopBits.One);
-            RS485.DiscardNull = true;
-            RS485.ParityReplace = 0; //clear parity errors by replacing erroneous characters with null
         }
 
         public void RS485_Read()

@@ -360,9 +360,7 @@ namespace PriviMex
             // RS485
             // 
             this.RS485.BaudRate = 115200;
-            this.RS485.DiscardNull = true;
             this.RS485.PortName = "COM3";
-            this.RS485.ReceivedBytesThreshold = 36;
             // 
             // TZero
             // 
