@@ -2909,6 +2909,7 @@ namespace PriviMex
 
         private void GetDirectories(DirectoryInfo[] subDirs, TreeNode nodeToAddTo)
         {
+            Array.Sort(subDirs, (a, b) => string.CompareOrdinal(a.Name, b.Name));
             TreeNode aNode;
 
             DirectoryInfo[] subSubDirs;
@@ -2942,7 +2943,9 @@ namespace PriviMex
             {
                 // Files come from the selected node's path. A folder that cannot be read leaves
                 // the list empty.
-                foreach (string f in Directory.GetFiles("Storage Card/" + Dati.FileInfo.Site + "/" + tvTests.SelectedNode.FullPath))
+                string[] files = Directory.GetFiles("\\Storage Card/" + Dati.FileInfo.Site + "/" + tvTests.SelectedNode.FullPath);
+                Array.Sort(files, (a, b) => File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)));
+                foreach (string f in files)
                 {
                     ListViewItem lvi = new ListViewItem(Path.GetFileNameWithoutExtension(f));
                     lvi.Tag = f;
@@ -3027,7 +3030,7 @@ namespace PriviMex
             }
             else
             {
-                WaveG1.Add(Convert.ToDouble(data[2]));
+                WaveG1.Add(Convert.ToDouble(data[2]) * Changepol);
                 WaveG2.Add(Convert.ToDouble(data[1]));
 
                 Auto = AutoScaleChart(WaveG1[i], WaveG2[i], Auto); i++;
@@ -3185,7 +3188,7 @@ namespace PriviMex
                 // summed onto the stored values instead of replacing them.
                 if (WaveG1.Count > 0 && WaveG2.Count > 0)
                 {
-                    medium1 = 0; medium2 = 0;
+                    medium1 = 0; medium2 = 0; WaveG1Temp.Clear(); WaveG2Temp.Clear();
                     // i steps by 2 over 9600 bytes, which gives 4800 samples per box. In S mode
                     // these are two interleaved channels of 2400 samples each.
                     for (int i = 0; i < 9600; i = i + 2)
