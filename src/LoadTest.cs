@@ -59,15 +59,14 @@ namespace PriviMex
         {
             double hyds = 0;
             String ges = "";
-            // The name must end in ".CSV" (case-sensitive) and contain a backslash, or Substring
-            // gets -1 and throws. This runs before the try, so the corrupt-file dialog does not
-            // show. Example: "\A\Site1\T5.CSV" gives site "Site1" and test "T5".
-            TestName = filename.Substring(0, filename.LastIndexOf(".CSV"));
-            SiteName = TestName.Substring(0, TestName.LastIndexOf('\\'));
-            SiteName = SiteName.Remove(0, SiteName.LastIndexOf('\\') + 1);
-            TestName = TestName.Remove(0, TestName.LastIndexOf('\\') +1);
             try
             {
+                // The name must end in ".CSV" (case-sensitive) and contain a backslash, or Substring
+                // gets -1 and throws. Example: "\A\Site1\T5.CSV" gives site "Site1" and test "T5".
+                TestName = filename.Substring(0, filename.LastIndexOf(".CSV"));
+                SiteName = TestName.Substring(0, TestName.LastIndexOf('\\'));
+                SiteName = SiteName.Remove(0, SiteName.LastIndexOf('\\') + 1);
+                TestName = TestName.Remove(0, TestName.LastIndexOf('\\') +1);
                 StreamReader sr = new StreamReader(filename);
                 //
                 Dati.FileInfo.Site = SiteName;
@@ -99,7 +98,7 @@ namespace PriviMex
                 Dati.FileInfo.Lon = sr.ReadLine().Remove(0, 6);
                 Dati.FileInfo.Comments = sr.ReadLine().Remove(0, 10);
                 Dati.FileInfo.Operator = sr.ReadLine().Remove(0, 10);
-                Dati.FileInfo.CompanyClient = sr.ReadLine().Remove(0, 8);
+                Dati.FileInfo.CompanyClient = sr.ReadLine().Remove(0, 15);
                 Dati.SSett.baudrate = Convert.ToInt32(sr.ReadLine().Remove(0, 8));
                 // The line after the baud rate is optional. If it contains "GeoON", it holds the
                 // geophone value and the temperature flag is on the next line. Otherwise this line

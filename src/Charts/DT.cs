@@ -77,7 +77,7 @@ namespace Charts
             vv.Add(v);
             // Flushed every 25 readings (5 s), the button closes the file
             if (tv.Count % 25 == 0) { w.Flush(); }
-            if (bmp == null || t > tMax || v < yLo || v > yHi) { Fit(); Draw(); }
+            if (bmp == null || tv.Count < 2 || t > tMax || v < yLo || v > yHi) { Fit(); Draw(); }
             else { Seg(tv.Count - 1); pbChart.Invalidate(); }
         }
 
