@@ -47,6 +47,9 @@ namespace PriviMex
 
             //TEMP
             Dati.DataElabRT.Tempe = Dati.Probe.TempOn * Math.Round((((Dati.dataRaw.Tempe - (Dati.Probe.Tempe % 1000)) * 400) / (Dati.Probe.Tempe / 1000 - (Dati.Probe.Tempe % 1000)) + 100) / 10,1);
+            // A non-finite result is stored as 0, as in ElabData.
+            if (double.IsNaN(Dati.DataElabRT.Tempe) || double.IsInfinity(Dati.DataElabRT.Tempe))
+                Dati.DataElabRT.Tempe = 0;
 
             double angoloTilt1, angoloTilt2, angoloTilt1e2;
 

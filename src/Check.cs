@@ -10,6 +10,7 @@ namespace PriviMex
     public partial class Check : Form
     {
         private int counter;
+        private int depthCounter;
         private double checknum;
         private bool checkE;
         private bool readmode;
@@ -290,12 +291,12 @@ namespace PriviMex
             // More than 5 bytes means at least one 6-character record.
             if (ECOM.BytesToRead > 5)
             {
-                buffer = ECOM.ReadExisting();
+                string records = ECOM.ReadExisting();
                 // 999999 marks the counter's zero point: the count restarts and later records are
                 // accepted.
-                if (buffer.Contains("999999"))
+                if (records.Contains("999999"))
                 {
-                    counter = 0;
+                    depthCounter = 0;
                     checknum = 0;
                     labDepthVal.Text = "OK";
                     labDepthVal.BackColor = Color.Green;
@@ -307,11 +308,11 @@ namespace PriviMex
                     {
                         try
                         {
-                            // Each record counts as 1 cm of depth; its first six digits divided by
-                            // 10 give speed, e.g. "000125" is 12.5 cm/s.
-                            checknum = (Convert.ToDouble(buffer.Substring(0, 6))) / 10;
-                            counter++;
-                            labDepthVal.Text = counter.ToString() + " cm";
+                            // Each record counts as 1 cm of depth; the first record's six digits
+                            // divided by 10 give speed, e.g. "000125" is 12.5 cm/s.
+                            checknum = (Convert.ToDouble(records.Substring(0, 6))) / 10;
+                            depthCounter += records.Length / 6;
+                            labDepthVal.Text = depthCounter.ToString() + " cm";
                             labSpeedVal.Text = checknum.ToString() + " cm/s";
 
                         }

@@ -1864,7 +1864,7 @@ namespace PriviMex
             this.nudFreqL.Enabled = false;
             this.nudFreqL.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Regular);
             this.nudFreqL.Location = new System.Drawing.Point(488, 4);
-            this.nudFreqL.Maximum = new decimal(new int[] { 500, 0, 0, 0 });
+            this.nudFreqL.Maximum = new decimal(new int[] { 499, 0, 0, 0 });
             this.nudFreqL.Name = "nudFreqL";
             this.nudFreqL.Size = new System.Drawing.Size(70, 36);
             this.nudFreqL.TabIndex = 86;
@@ -1877,6 +1877,7 @@ namespace PriviMex
             this.nudFreqH.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Regular);
             this.nudFreqH.Location = new System.Drawing.Point(564, 4);
             this.nudFreqH.Maximum = new decimal(new int[] { 500, 0, 0, 0 });
+            this.nudFreqH.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudFreqH.Name = "nudFreqH";
             this.nudFreqH.Size = new System.Drawing.Size(70, 36);
             this.nudFreqH.TabIndex = 80;
@@ -2149,28 +2150,36 @@ namespace PriviMex
                         DataS1OK = 0;
                         DataS2OK = 0;
 
-                        while (RS485.BytesToRead == 0)
+                        // Each box gets 10 s to answer. A box that stays silent leaves DataS1OK at
+                        // 0, so VisWavesGeo reports the failed shot.
+                        try
                         {
-                            Thread.Sleep(100);
-                        }
-                        // The reply of each box replaces writesbuff[0] or writesbuff[1]. ReadGeo
-                        // sends these same bytes back as its data request.
-                        writesbuff[0] = (byte)RS485.ReadChar();
-
-                        if (RSOKs > 1) 
-                        {
-                            while (RS485.BytesToRead == 0)
+                            timeout = 0;
+                            while (RS485.BytesToRead == 0 && timeout++ < 100)
                             {
                                 Thread.Sleep(100);
                             }
-                            writesbuff[1] = (byte)RS485.ReadChar();
+                            // The reply of each box replaces writesbuff[0] or writesbuff[1].
+                            // ReadGeo sends these same bytes back as its data request.
+                            writesbuff[0] = (byte)RS485.ReadChar();
+
+                            if (RSOKs > 1) 
+                            {
+                                timeout = 0;
+                                while (RS485.BytesToRead == 0 && timeout++ < 100)
+                                {
+                                    Thread.Sleep(100);
+                                }
+                                writesbuff[1] = (byte)RS485.ReadChar();
+                            }
+
+                            // DataS2OK stays 0 when only one box answered the setup. VisWavesGeo
+                            // then multiplies every new second-trace value by 0.
+                            DataS1OK = ReadGeo(buff1, 0);
+
+                            if (RSOKs > 1) { DataS2OK = ReadGeo(buff2, 1); }
                         }
-
-                        // DataS2OK stays 0 when only one box answered the setup. VisWavesGeo then
-                        // multiplies every new second-trace value by 0.
-                        DataS1OK = ReadGeo(buff1, 0);
-
-                        if (RSOKs > 1) { DataS2OK = ReadGeo(buff2, 1); }
+                        catch (TimeoutException) { }
 
                         VisWavesGeo();
                     }
@@ -2819,6 +2828,7 @@ namespace PriviMex
             // Picture boxes drop their images before the bitmaps they show are disposed.
             pbScale1.Image = pbScale2.Image = null; pbS1.Image = pbS2.Image = null;
 
+            if (g1 != null) { g1.Dispose(); } if (gScale != null) { gScale.Dispose(); }
             if (bmap1 != null) { bmap1.Dispose(); } if (bmap2 != null) { bmap2.Dispose(); } if (bmapScale != null) { bmapScale.Dispose(); }
 
             Dati.SSett.Depth = Dati.DataElab.Depth;
@@ -3114,7 +3124,9 @@ namespace PriviMex
                 if (i % 2 == 0) { g1.DrawString(Convert.ToString(i * SampleIntLabel + SampleBegLabel), font, bBrush, 10 + 24 * i, bmap1.Height - 20); }
             }
 
-            // bmap2 is rebuilt from bmap1 every time, and the old one is disposed first.
+            // bmap2 is rebuilt from bmap1 every time, and the old one and its Graphics are
+            // disposed first.
+            if (g2 != null) { g2.Dispose(); }
             if (bmap2 != null) { bmap2.Dispose(); }
             bmap2 = (Bitmap)bmap1.Clone();
             g2 = Graphics.FromImage(bmap2);

@@ -49,7 +49,8 @@ namespace PriviMex
                 }
                 catch (Exception)
                 {
-                    Dati.dataRaw.Depth += 1;
+                    // A record that is not a number has counted its step above and is dropped.
+                    Rec = Rec.Remove(0, 6);
                 }
             }
 

@@ -88,13 +88,17 @@ namespace PriviMex
             {
                 try
                 {
-                    if (SUSBRK.OpenSubKey(key).GetValue("NAME").ToString().Contains("DSK2:")) //Cerca Value "Name" uguale a DSk2: Pen Drive
+                    using (RegistryKey driver = SUSBRK.OpenSubKey(key))
                     {
-                        USBOK = true; //Se la trova abilita il pulsante
+                        if (driver.GetValue("NAME").ToString().Contains("DSK2:")) //Cerca Value "Name" uguale a DSk2: Pen Drive
+                        {
+                            USBOK = true; //Se la trova abilita il pulsante
+                        }
                     }
                 }
                 catch (NullReferenceException) { }
             }
+            SUSBRK.Close();
 
             if (USBOK)
             {
@@ -229,29 +233,34 @@ namespace PriviMex
                 // The copy runs on the UI thread. DoEvents repaints the disabled button and busy
                 // text before the blocking copy starts.
                 Application.DoEvents();
-                Directory.CreateDirectory(@"\Hard Disk\" + lvDir.Items[DirIndex].Text);
-                // Overwrite is allowed, so exporting the same test again replaces the copy on the
-                // drive.
-                File.Copy(GetTestName(), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text, true);
-                // Companion folders are found by replacing ".CSV" (case-sensitive), so "T01.CSV"
-                // gives "T01-DS", "T01-DT", "T01-SW" and "T01-NT". With no ".CSV" in the name, the
-                // path is the file itself, Exists is false, and only the file is copied.
-                if (Directory.Exists(GetTestName().Replace(".CSV", "-DS")))
+                try
                 {
-                    CopyD(GetTestName().Replace(".CSV", "-DS"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-DS"));
+                    Directory.CreateDirectory(@"\Hard Disk\" + lvDir.Items[DirIndex].Text);
+                    // Overwrite is allowed, so exporting the same test again replaces the copy on
+                    // the drive.
+                    File.Copy(GetTestName(), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text, true);
+                    // Companion folders are found by replacing ".CSV" (case-sensitive), so
+                    // "T01.CSV" gives "T01-DS", "T01-DT", "T01-SW" and "T01-NT". With no ".CSV" in
+                    // the name, the path is the file itself, Exists is false, and only the file is
+                    // copied.
+                    if (Directory.Exists(GetTestName().Replace(".CSV", "-DS")))
+                    {
+                        CopyD(GetTestName().Replace(".CSV", "-DS"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-DS"));
+                    }
+                    if (Directory.Exists(GetTestName().Replace(".CSV", "-DT")))
+                    {
+                        CopyD(GetTestName().Replace(".CSV", "-DT"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-DT"));
+                    }
+                    if (Directory.Exists(GetTestName().Replace(".CSV", "-SW")))
+                    {
+                        CopyD(GetTestName().Replace(".CSV", "-SW"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-SW"));
+                    }
+                    if (Directory.Exists(GetTestName().Replace(".CSV", "-NT")))
+                    {
+                        CopyD(GetTestName().Replace(".CSV", "-NT"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-NT"));
+                    }
                 }
-                if (Directory.Exists(GetTestName().Replace(".CSV", "-DT")))
-                {
-                    CopyD(GetTestName().Replace(".CSV", "-DT"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-DT"));
-                }
-                if (Directory.Exists(GetTestName().Replace(".CSV", "-SW")))
-                {
-                    CopyD(GetTestName().Replace(".CSV", "-SW"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-SW"));
-                }
-                if (Directory.Exists(GetTestName().Replace(".CSV", "-NT")))
-                {
-                    CopyD(GetTestName().Replace(".CSV", "-NT"), @"\Hard Disk\" + lvDir.Items[DirIndex].Text + "\\" + lvFiles.Items[FileIndex].Text.Replace(".CSV", "-NT"));
-                }
+                catch (System.IO.IOException) { } //La chiavetta è stata disconnessa o è piena
                 // The next tick then clears and re-lists the USB panes, so the exported folder
                 // shows up.
                 USBOK = false; //Forza l'aggiornamento dell'interfaccia
@@ -323,10 +332,10 @@ namespace PriviMex
                 }
                 // Refilling also disables both buttons until a new file is selected.
                 lvFilesFill(DirIndex);
-                if (lvFiles.Items.Count == 0)
+                // The site folder goes only once empty: the list counts files, so a subfolder
+                // left over keeps it.
+                if (lvFiles.Items.Count == 0 && Directory.GetDirectories(@"\Storage Card\" + lvDir.Items[DirIndex].Text).Length == 0)
                 {
-                    // This is a non-recursive delete. The list counts files only, so it succeeds
-                    // only if no subfolders remain either.
                     Directory.Delete(@"\Storage Card\" + lvDir.Items[DirIndex].Text);
                     SetRootDir();
                 }

@@ -59,6 +59,7 @@ namespace PriviMex
         {
             double hyds = 0;
             String ges = "";
+            StreamReader sr = null;
             try
             {
                 // The name must end in ".CSV" (case-sensitive) and contain a backslash, or Substring
@@ -67,7 +68,7 @@ namespace PriviMex
                 SiteName = TestName.Substring(0, TestName.LastIndexOf('\\'));
                 SiteName = SiteName.Remove(0, SiteName.LastIndexOf('\\') + 1);
                 TestName = TestName.Remove(0, TestName.LastIndexOf('\\') +1);
-                StreamReader sr = new StreamReader(filename);
+                sr = new StreamReader(filename);
                 //
                 Dati.FileInfo.Site = SiteName;
                 // Header lines are read in a fixed order, and each Remove skips a fixed-length
@@ -187,8 +188,9 @@ namespace PriviMex
             }
             catch(Exception)
             {
-                // Any read or parse failure lands here. The charts are not drawn and the caller
-                // gets false.
+                // Any read or parse failure lands here. The file is closed, the charts are not
+                // drawn and the caller gets false.
+                if (sr != null) { sr.Close(); }
                 MsgPP msg = new MsgPP();
                 msg.setMsg("File Error", "Corrupted file", 1, true);
                 msg.ShowDialog();

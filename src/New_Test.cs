@@ -196,19 +196,21 @@ namespace PriviMex
             newconedetect = 0;
             noJ = 0;
             RS485.BaudRate = 9600;
-            RS485.Open();
             // The probe speed is found by trial: one line within the 2000 ms ReadTimeout at 9600,
-            // else at 115200. A timeout leaves probe_test empty.
-            try{probe_test = RS485.ReadLine();}
+            // else at 115200. A timeout, or a port that cannot be opened, leaves probe_test empty.
+            try{RS485.Open(); probe_test = RS485.ReadLine();}
             catch (TimeoutException) {} 
+            catch (IOException) {}
+            catch (UnauthorizedAccessException) {}
             //  
             if (probe_test.Length == 0)
             {
                 if (RS485.IsOpen) { RS485.Close(); }
                 RS485.BaudRate = 115200;
-                RS485.Open();
-                try { probe_test = RS485.ReadLine(); }
+                try { RS485.Open(); probe_test = RS485.ReadLine(); }
                 catch (TimeoutException) { }
+                catch (IOException) { }
+                catch (UnauthorizedAccessException) { }
                 //
                 if (probe_test.Length == 0)
                 {
@@ -281,7 +283,7 @@ namespace PriviMex
                         String temp = receiveBuffer.Substring(receiveBuffer.IndexOf("AAA") + 27, 9);
                         receiveBuffer = "";
                         //
-                        String detect_j = data.Substring(0, 7);
+                        String detect_j = data.Substring(0, 1);
                         //
                         if (temp.Equals("000000BBB", StringComparison.Ordinal))
                         { tbTempe.Text = langStrChk[Dati.Language * 2 + 0]; Dati.Probe.TempOn = 0; }
@@ -309,7 +311,7 @@ namespace PriviMex
                         // DETECT PROBE DATA //////////////////
                         if (detect_j.Contains("j"))
                         {
-                            Dati.Probe.Type = detect_j.Substring(1, 6);
+                            Dati.Probe.Type = data.Substring(1, 6);
                             // "DSC" is tested before "SC" because every "DSC" type also contains
                             // "SC".
                             if (Dati.Probe.Type.Contains("DSC"))

@@ -49,9 +49,10 @@ namespace PriviMex
         {
             // Creates the -NT folder on the first note. Later calls do nothing.
             Directory.CreateDirectory(path);
-            // Append mode: each OK adds one line ending in "\n".
+            // Append mode: each OK adds one line ending in "\n". Line breaks and separators in
+            // the note become spaces, so the note stays one field of one line.
             StreamWriter sw = new StreamWriter(path + Dati.FileInfo.Name + "-Note.csv", true);
-            sw.Write(nudValDepth.Text + Dati.FileSett.divchar + tbNote.Text + "\n");
+            sw.Write(nudValDepth.Text + Dati.FileSett.divchar + tbNote.Text.Replace("\r", "").Replace("\n", " ").Replace(Dati.FileSett.divchar, " ") + "\n");
             sw.Close();
         }
 

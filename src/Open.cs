@@ -74,6 +74,8 @@ namespace PriviMex
             if (this.lvDir.SelectedIndices.Count == 1)
             {
                 this.lvFiles.Items.Clear();
+                // OK waits for a file of the new list.
+                this.btnOK.Enabled = false;
                 DirIndex = this.lvDir.SelectedIndices[0];
                 // No extension filter, so every file in the folder is listed.
                 string[] TstFile = Directory.GetFiles(@"\Storage Card\" + this.lvDir.Items[DirIndex].Text);

@@ -28,6 +28,9 @@ namespace PriviMex
             // the frame. For "xAAA"+30, the index is 1 and 34 characters go.
             while (receiveBuffer.Length > 35)
             {
+                // A frame still arriving waits for the next read.
+                if (receiveBuffer.IndexOf("AAA") + 33 > receiveBuffer.Length)
+                    break;
                 try
                 {
                     PuntaData = receiveBuffer.Substring(receiveBuffer.IndexOf("AAA") + 3, 30);

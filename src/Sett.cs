@@ -71,10 +71,9 @@ namespace PriviMex
             // Expects a DC value under this key. Parse fails if it is missing.
             SPwmDc = PwmDc.CreateSubKey("Drivers\\BuiltIn\\NetDCUA9\\PWM4");
             BV = Int32.Parse(SPwmDc.GetValue("DC").ToString());
-            // The brightness register reads 99 at full scale, so 99 is treated as 100 to land on
-            // slider step 10 (99 → 100 → 10).
-            if (BV == 99) BV = 100;
-            tbBR.Value = (int)BV / 10;
+            // The brightness register reads 99 at full scale, so 99 is shown as 100 to land on
+            // slider step 10 (99 → 100 → 10); BV keeps the 99 that OK writes back.
+            tbBR.Value = (int)(BV == 99 ? 100 : BV) / 10;
 
             // Subscribed only after the slider has been set from the registry, so loading the form
             // does not write to the PWM4 device.
@@ -126,6 +125,7 @@ namespace PriviMex
 
         private void btnCanc_Click(object sender, System.EventArgs e)
         {
+            SPwmDc.Close();
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
         }       
 

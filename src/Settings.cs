@@ -55,23 +55,27 @@ namespace PriviMex
                 seismicFF = 0;
                 // An exception from writing here, such as a missing Config directory, is not
                 // caught and leaves GetSettings.
-                StreamWriter sr = new StreamWriter(path, false);
-                sr.WriteLine("50,500,800,10,10,200,400,10,10,40,False,False,False,False,0");
-                sr.Flush();
-                sr.Close();
+                using (StreamWriter sr = new StreamWriter(path, false))
+                {
+                    sr.WriteLine("50,500,800,10,10,200,400,10,10,40,False,False,False,False,0");
+                    sr.Flush();
+                    sr.Close();
+                }
             }
         }
 
         public void SetSettings()
         {
-            StreamWriter sr = new StreamWriter(path, false);
-            // Field order must match the indices in GetSettings. The bool fields are written as
-            // "True"/"False", which Convert.ToBoolean reads back.
-            sr.WriteLine(mQc + "," + mFs + "," + mU2 + "," + mTilt + "," + asQc + "," + asFs + "," + asU2 + "," +
-                            asTilt + "," + asRf + "," + asTemp + "," + nsrods.ToString() + "," + usauk.ToString() + "," +
-                            sby.ToString() + "," + dtraw.ToString() +","+ seismicFF);
-            sr.Flush();
-            sr.Close();
+            using (StreamWriter sr = new StreamWriter(path, false))
+            {
+                // Field order must match the indices in GetSettings. The bool fields are written as
+                // "True"/"False", which Convert.ToBoolean reads back.
+                sr.WriteLine(mQc + "," + mFs + "," + mU2 + "," + mTilt + "," + asQc + "," + asFs + "," + asU2 + "," +
+                                asTilt + "," + asRf + "," + asTemp + "," + nsrods.ToString() + "," + usauk.ToString() + "," +
+                                sby.ToString() + "," + dtraw.ToString() +","+ seismicFF);
+                sr.Flush();
+                sr.Close();
+            }
         }
 
         public int AlQc

@@ -252,6 +252,7 @@ namespace PriviMex
             msgForm.setMsg(msgStr[0], msgStr[1], 1, false);
             msgForm.TopMost = true;
             msgForm.ShowDialog();
+            msgForm.Dispose();
         }
         #endregion
 

@@ -7,7 +7,7 @@ profile; the seismic records are computed from that depth, the source distance a
 
   python3 stubs/device.py --dir RUNDIR [--settings FILE] [--name CP0417] [--type none|SC|DSC]
       [--temp yes|no] [--speed 9600|115200] [--caldate YYYY-MM-DD] [--push 2.0] [--source 200]
-      [--vs 200] [--vp 1500] [--cal QC,FS,U2,TILT,TEMP]
+      [--vs 200] [--vp 1500] [--cal QC,FS,U2,TILT,TEMP] [--mute]
 The settings file holds "key = value" lines with the same keys; options given on the line win.
 """
 import argparse, datetime, math, os, pty, random, select, signal, sys, termios, time, tty
@@ -34,6 +34,7 @@ def settings():
     p.add_argument("--vs", type=float, default=200, help="shear-wave speed, m/s")
     p.add_argument("--vp", type=float, default=1500, help="compression-wave speed, m/s")
     p.add_argument("--cal", default="")
+    p.add_argument("--mute", action="store_true", help="the geophone boxes do not answer the trigger")
     argv = sys.argv[1:]
     a = p.parse_args(argv)
     if a.settings:
@@ -184,7 +185,7 @@ class Device:
                 if c == 40:
                     self.geo = False
                 elif c == 116:
-                    out += bytes(range(1, boxes + 1))
+                    out += b"" if a.mute else bytes(range(1, boxes + 1))
                 elif c in self.boxes and c <= boxes:
                     out += self.geo_record(c)
                 elif 8 <= c < 128 and c & 8 and (c >> 6) + 1 <= boxes:

@@ -98,18 +98,25 @@ namespace TGAS12.Tests
                     pwm.SetValue("DC", 99);
                     pwm.Close();
                     b.Settings("50,500,800,10,10,200,400,10,10,40,False,False,False,False,0");
-                    using (Sett s = new Sett())
+                    // Cancel first, then the same changes with OK
+                    foreach (string button in new[] { "btnCanc_Click", "btnOk_Click" })
                     {
-                        s.Show();
-                        Assert.Equal(10, Panel.Get<TrackBar>(s, "tbBR").Value);
-                        Panel.Get<NumericUpDown>(s, "numQcAlert").Value = 30;
-                        Panel.Get<CheckBox>(s, "cbStandby").Checked = true;
-                        Panel.Get<RadioButton>(s, "rb2").Checked = true;
-                        Panel.Get<TrackBar>(s, "tbBR").Value = 4;
-                        Assert.Equal(new byte[] { 40 }, File.ReadAllBytes(Path.Combine(b.Dir, "PWM4:")));
-                        Panel.Call(s, "btnCanc_Click");
-                        Assert.Equal("50,500,800,10,10,200,400,10,10,40,False,False,False,False,0", File.ReadAllText(Panel.Config + "Settings.cfg").Trim());
-                        Panel.Call(s, "btnOk_Click");
+                        using (Sett s = new Sett())
+                        {
+                            s.Show();
+                            Assert.Equal(10, Panel.Get<TrackBar>(s, "tbBR").Value);
+                            Panel.Get<NumericUpDown>(s, "numQcAlert").Value = 30;
+                            Panel.Get<CheckBox>(s, "cbStandby").Checked = true;
+                            Panel.Get<RadioButton>(s, "rb2").Checked = true;
+                            Panel.Get<TrackBar>(s, "tbBR").Value = 4;
+                            Assert.Equal(new byte[] { 40 }, File.ReadAllBytes(Path.Combine(b.Dir, "PWM4:")));
+                            Panel.Call(s, button);
+                        }
+                        if (button == "btnCanc_Click")
+                        {
+                            Assert.Equal("50,500,800,10,10,200,400,10,10,40,False,False,False,False,0", File.ReadAllText(Panel.Config + "Settings.cfg").Trim());
+                            Assert.Equal(99, Registry.LocalMachine.OpenSubKey("Drivers\\BuiltIn\\NetDCUA9\\PWM4").GetValue("DC"));
+                        }
                     }
                     Assert.Equal("30,500,800,10,10,200,400,10,10,40,False,False,True,False,2", File.ReadAllText(Panel.Config + "Settings.cfg").Trim());
                     Assert.Equal(40, Registry.LocalMachine.OpenSubKey("Drivers\\BuiltIn\\NetDCUA9\\PWM4").GetValue("DC"));
@@ -250,16 +257,16 @@ namespace TGAS12.Tests
             using (Bench b = new Bench())
             {
                 Dati.FileInfo.Site = b.NewSite(); Dati.FileInfo.Name = "T1"; Dati.FileSett.divchar = ";";
-                for (int i = 0; i < 2; i++)
+                foreach (string text in new[] { "clay 0", "clay 1", "sand\r\nwet;soft" })
                 {
                     using (Note n = new Note("123"))
                     {
                         n.Show();
-                        Panel.Get<TextBox>(n, "tbNote").Text = "clay " + i;
+                        Panel.Get<TextBox>(n, "tbNote").Text = text;
                         Panel.Call(n, "btnOk_Click");
                     }
                 }
-                Assert.Equal(new[] { "123;clay 0", "123;clay 1" }, Panel.Lines(Panel.Card + Dati.FileInfo.Site + "\\T1-NT\\T1-Note.csv"));
+                Assert.Equal(new[] { "123;clay 0", "123;clay 1", "123;sand wet soft" }, Panel.Lines(Panel.Card + Dati.FileInfo.Site + "\\T1-NT\\T1-Note.csv"));
             }
         }
 
@@ -276,16 +283,26 @@ namespace TGAS12.Tests
             using (Bench b = new Bench("--push 20"))
             using (Dialogs d = new Dialogs())
             {
-                string site = b.NewSite(), csv = Panel.Card + site + "\\T7.CSV";
+                string site = b.NewSite(), csv = Panel.Card + site + "\\T7.CSV", other = b.NewSite();
                 File.WriteAllText(csv, Saved);
+                bool okOnOtherFolder = true;
                 d.On<Open>(o => () =>
                 {
-                    Panel.Get<ListView>(o, "lvDir").Items.Cast<ListViewItem>().Single(i => i.Text == site).Selected = true;
+                    ListViewItem[] dirs = Panel.Get<ListView>(o, "lvDir").Items.Cast<ListViewItem>().ToArray();
+                    dirs.Single(i => i.Text == site).Selected = true;
+                    Panel.Get<ListView>(o, "lvFiles").Items[0].Selected = true;
+                    // Another folder: its files are listed and OK waits for one of them
+                    dirs.Single(i => i.Text == site).Selected = false;
+                    dirs.Single(i => i.Text == other).Selected = true;
+                    okOnOtherFolder = Panel.Get<Button>(o, "btnOK").Enabled;
+                    dirs.Single(i => i.Text == other).Selected = false;
+                    dirs.Single(i => i.Text == site).Selected = true;
                     Panel.Get<ListView>(o, "lvFiles").Items[0].Selected = true;
                     Panel.Get<Button>(o, "btnOK").PerformClick();
                 }).On<Zero>(ZeroTaken);
                 DCU main = MainForm();
                 Panel.Call(main, "btnOpen_Click");
+                Assert.False(okOnOtherFolder);
                 Assert.Equal("T7", Dati.FileInfo.Name);
                 Assert.Equal("Here", Dati.FileInfo.Location);
                 Assert.Equal(3, Dati.DataElab.Depth);
@@ -407,6 +424,11 @@ namespace TGAS12.Tests
                 Assert.Equal(scale, Panel.Get<double>(main, "GDScale"));
 
                 Panel.Call(main, "cmdVPVS_Click");
+                // The band's ends stop short of crossing: low 0 and high 1, high 500 and low 499
+                NumericUpDown low = Panel.Get<NumericUpDown>(main, "nudFreqL"), high = Panel.Get<NumericUpDown>(main, "nudFreqH");
+                low.Value = 0; high.Value = 1; high.DownButton();
+                high.Value = 500; low.Value = 499; low.UpButton();
+                Assert.Equal(new[] { 499m, 500m }, new[] { low.Value, high.Value });
                 main.Dispose();
                 string[] speeds = Panel.Lines(Panel.Card + site + "\\T1-SW\\EXP\\WSpeed.txt");
                 Assert.Equal(2, speeds.Length);
@@ -427,6 +449,11 @@ namespace TGAS12.Tests
                 File.WriteAllText(test + "-DS\\00010-101010.CSV", "Depth;10\n");
                 Directory.CreateDirectory(test + "-NT");
                 File.WriteAllText(test + "-NT\\T1-Note.csv", "10;clay\n");
+                // A test whose companion folder the delete does not find, and a pen that refuses its copy
+                string other = b.NewSite();
+                File.WriteAllText(Panel.Card + other + "\\t2.csv", Saved);
+                Directory.CreateDirectory(Panel.Card + other + "\\t2-DS");
+                File.WriteAllText(Bench.Pen + other, "");
                 using (FileSys f = new FileSys())
                 {
                     f.SetRootDir();
@@ -441,8 +468,21 @@ namespace TGAS12.Tests
                     Assert.True(File.Exists(Bench.Pen + site + "\\T1-NT\\T1-Note.csv"));
 
                     Panel.Call(f, "btnDelete_Click");
+                    Assert.False(Directory.Exists(Panel.Card + site));
+
+                    Button export = Panel.Get<Button>(f, "btnUSB");
+                    string label = export.Text;
+                    Panel.Call(f, "CheckKey_Tick");
+                    Panel.Get<ListView>(f, "lvDir").Items.Cast<ListViewItem>().Single(i => i.Text == other).Selected = true;
+                    Panel.Get<ListView>(f, "lvFiles").Items[0].Selected = true;
+                    Panel.Call(f, "btnUSB_Click");
+                    Assert.True(export.Enabled);
+                    Assert.Equal(label, export.Text);
+                    Panel.Call(f, "btnDelete_Click");
                 }
-                Assert.False(Directory.Exists(Panel.Card + site));
+                File.Delete(Bench.Pen + other);
+                Assert.False(File.Exists(Panel.Card + other + "\\t2.csv"));
+                Assert.True(Directory.Exists(Panel.Card + other + "\\t2-DS"));
             }
         }
 
@@ -462,6 +502,13 @@ namespace TGAS12.Tests
                 Panel.Get<Timer>(c, "PollingTilt").Interval = 10;
                 Assert.True(Panel.Pump(() => Panel.Get<Button>(c, "cmdTR").Enabled, 20));
                 Assert.Equal("000000", text("tbTilt"));
+                // The tilt sequence leaves the depth count alone, and records read together all count
+                Func<int> depth = () => int.Parse(text("labDepthVal").Split(' ')[0]);
+                int before = depth();
+                Assert.InRange(before, 1, 100);
+                System.Threading.Thread.Sleep(1600);
+                Assert.True(Panel.Pump(() => depth() != before, 5));
+                Assert.InRange(depth() - before, 2, 5);
                 Panel.Call(c, "cmdExit_Click");
             }
         }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using PriviMex;
 using Xunit;
@@ -91,12 +92,13 @@ namespace TGAS12.Tests
         public void EncoderCountsSixCharacterRecordsAfterItsMark()
         {
             using (Bench b = new Bench())
-            using (Process line = Line(Path.Combine(b.Dir, "COM1"), "a999", "999000020", "00", "0150b", "000300"))
+            using (Process line = Line(Path.Combine(b.Dir, "COM1"), "a999", "999000020", "00", "0150b", "00x000", "000300"))
             {
                 Dati.Probe.Name = ""; Dati.Cambioasta = 0;
                 Encoder e = new Encoder();
                 e.RS232_Start();
-                Assert.True(Panel.Pump(() => { e.RS232_Read(); return Dati.dataRaw.Depth == 3; }, 5));
+                // A record that is not a number counts as a step, and reading goes on
+                Assert.True(Panel.Pump(() => { Assert.True(Task.Run(() => e.RS232_Read()).Wait(2000)); return Dati.dataRaw.Depth == 4; }, 5));
                 Assert.Equal(2, Dati.Cambioasta);
                 Assert.Equal(30.0, Dati.dataRaw.Speed);
                 e.RS232_Close();
@@ -108,8 +110,10 @@ namespace TGAS12.Tests
         public void ProbeFramesResynchroniseAfterNoiseAndABadFrame()
         {
             string good = "AAA020500015250030000010005000550BBBXXXa000001\r\n";
+            string late = good.Replace("020500", "022000");
             using (Bench b = new Bench())
-            using (Process line = Line(Path.Combine(b.Dir, "COM3"), "xy" + good, "AAA0212x0" + good.Substring(9), good.Replace("020500", "021000")))
+            using (Process line = Line(Path.Combine(b.Dir, "COM3"), "xy" + good, "AAA0212x0" + good.Substring(9), good.Replace("020500", "021000"),
+                late.Substring(0, 30), late.Substring(30)))
             {
                 Probe("CP0417", 200200);
                 Punta p = new Punta();
@@ -119,6 +123,8 @@ namespace TGAS12.Tests
                 Assert.Equal(2.5, Dati.DataElabRT.Qc);
                 Assert.True(Panel.Pump(() => { p.RS485_Read(); return Dati.dataRaw.Qc == 21000; }, 5));
                 Assert.Equal(15250, Dati.dataRaw.Fs);
+                // A frame that arrives in two reads is waited for
+                Assert.True(Panel.Pump(() => { p.RS485_Read(); return Dati.dataRaw.Qc == 22000; }, 5));
                 p.RS485_Close();
                 line.Kill();
             }
@@ -162,6 +168,11 @@ namespace TGAS12.Tests
                     Panel.Call(n, "btnOk_Click");
                     Assert.Equal(2, d.Messages.Count);
                     Assert.NotEqual(DialogResult.OK, n.DialogResult);
+
+                    // No probe port: the reading gives up with its message and the buttons come back
+                    Panel.Call(n, "btnSelProbe_Click");
+                    Assert.Equal(3, d.Messages.Count);
+                    Assert.True(Panel.Get<Button>(n, "btnSelProbe").Enabled && Panel.Get<Button>(n, "btnOk").Enabled);
                 }
             }
         }
@@ -207,6 +218,30 @@ namespace TGAS12.Tests
                 lt.SetLoadTest(path, c[0], c[1], c[2], c[3], c[4], new Charts.DT(), new Charts.DT());
                 Assert.False(lt.LoadT());
                 Assert.Equal(new[] { "Corrupted file" }, d.Messages);
+            }
+        }
+
+        [Fact]
+        public void AGeophoneShotThatNoBoxAnswersEndsWithoutData()
+        {
+            using (Bench b = new Bench("--type SC --push 20 --mute"))
+            using (Dialogs d = new Dialogs())
+            {
+                string site = b.NewSite();
+                d.On<SettS>(s => () => Panel.Get<Button>(s, "btnOk").PerformClick());
+                DCU main = JobTests.Acquire(d, site, geophone: 1);
+                Assert.True(Panel.Pump(() => Dati.DataElab.Depth >= 10, 20));
+                Panel.Get<TabControl>(main, "tabTestMain").SelectedIndex = 4;
+                Panel.Call(main, "cmdTrig_Click");
+                string title = main.Text;
+                string[] shown = d.Messages.ToArray();
+                Panel.Call(main, "cmdStop_Click");
+                Panel.Call(main, "Stop");
+                main.Dispose();
+
+                Assert.Equal(TGAS12.Properties.Resources.LangMain.Replace("\r", "").Split('\n')[29], title);
+                Assert.Single(shown);
+                Assert.False(Directory.Exists(Panel.Card + site + "\\T1-SW"));
             }
         }
 
