@@ -67,8 +67,8 @@ namespace PriviMex
             {
                 // dataRaw.Tilt packs X in the thousands and Y in the remainder. Each is divided by
                 // its factor to get degrees, then converted to radians.
-                angoloTilt1 = Math.Floor((double)(Dati.dataRaw.Tilt / 1000)) / Dati.FactPitchRoll[0] * (Math.PI / 180);//X
-                angoloTilt2 = (double)(((Dati.dataRaw.Tilt) % 1000)) / Dati.FactPitchRoll[1] * (Math.PI / 180);//Y
+                angoloTilt1 = Math.Floor(Dati.dataRaw.Tilt / 1000) / Dati.FactPitchRoll[0] * (Math.PI / 180);//X
+                angoloTilt2 = (Dati.dataRaw.Tilt % 1000) / Dati.FactPitchRoll[1] * (Math.PI / 180);//Y
 
 
                 // Cosine of the combined inclination, 1/√(tan²X + tan²Y + 1); a value of 1 means
@@ -117,11 +117,11 @@ namespace PriviMex
             {
                 // Raw speeds above 100 are divided by 100 and rounded to one decimal, so 300 gives
                 // 3. Smaller values are only truncated to one decimal.
-                Dati.DataElab.Speed = Math.Round((double)(Dati.dataRaw.Speed / 100), 1);
+                Dati.DataElab.Speed = Math.Round(Dati.dataRaw.Speed / 100, 1);
             }
             else
             {
-                Dati.DataElab.Speed = Math.Floor((double)(Dati.dataRaw.Speed * 10)) / 10;
+                Dati.DataElab.Speed = Math.Floor(Dati.dataRaw.Speed * 10) / 10;
             }
 
             //QC
@@ -143,8 +143,8 @@ namespace PriviMex
             }
             else
             {
-                angoloTilt1 = Math.Floor((double)(Dati.dataRaw.Tilt / 1000)) / Dati.FactPitchRoll[0] * (Math.PI / 180);//X
-                angoloTilt2 = (double)(((Dati.dataRaw.Tilt) % 1000)) / Dati.FactPitchRoll[1] * (Math.PI / 180);//Y
+                angoloTilt1 = Math.Floor(Dati.dataRaw.Tilt / 1000) / Dati.FactPitchRoll[0] * (Math.PI / 180);//X
+                angoloTilt2 = (Dati.dataRaw.Tilt % 1000) / Dati.FactPitchRoll[1] * (Math.PI / 180);//Y
 
 
                 angoloTilt1e2 = 1 / (Math.Sqrt(Math.Pow(Math.Tan(angoloTilt2), 2) + Math.Pow(Math.Tan(angoloTilt1), 2) + 1));

@@ -495,15 +495,15 @@ namespace PriviMex
             // Settings are re-read so chart scales follow any change made in the settings dialog.
             Setting.GetSettings();
 
-            CC1.ScaleX = (decimal)Setting.AsQc;
+            CC1.ScaleX = Setting.AsQc;
 
-            CC2.ScaleX = (decimal)Setting.AsFs;
+            CC2.ScaleX = Setting.AsFs;
 
-            CC3.ScaleX = (decimal)Setting.AsU2;
+            CC3.ScaleX = Setting.AsU2;
 
-            CC4.ScaleX = (decimal)Setting.AsRf;
+            CC4.ScaleX = Setting.AsRf;
 
-            CC5.ScaleX = (decimal)Setting.AsTilt;
+            CC5.ScaleX = Setting.AsTilt;
 
             // Links open before the timers start.
             Pun.RS485_Open();
@@ -2574,7 +2574,7 @@ namespace PriviMex
             // The reply counts as valid if byte 120 appears anywhere among the 7 bytes read.
             RS485.Read(rispbuff, 0, 7);
 
-            if (Array.IndexOf<byte>(rispbuff, (byte)120) != -1)
+            if (Array.IndexOf<byte>(rispbuff, 120) != -1)
             {
                 // Sample count in hundreds on top of 50; for example, nsampw 300 sends 53.
                 writesbuff[0] = (byte)(50 + nsampw / 100);
@@ -2617,7 +2617,7 @@ namespace PriviMex
             // raw counts, depends on the type.
             if (wavetype.Contains("S"))
             {
-                Dati.SSett.mms = 0.00323031;
+                Dati.SSett.mms = Dati.SSett.mmss;
 
                 writesbuff[0] = (byte)(8 + gain);
                 writesbuff[1] = (byte)(24 + gain);
@@ -2626,7 +2626,7 @@ namespace PriviMex
             }
             else
             {
-                Dati.SSett.mms = 0.00146803;
+                Dati.SSett.mms = Dati.SSett.mmsp;
 
                 writesbuff[0] = (byte)(24 + gain);
                 writesbuff[1] = (byte)(8 + gain);
@@ -3379,8 +3379,8 @@ namespace PriviMex
                     // Each 3-byte group gives one big-endian 16-bit sample. The low 6 bits of the
                     // first and second byte, each shifted left by 2, are completed by bits 2–3 and
                     // bits 0–1 of the third byte. Example: 0x3F, 0x01, 0x0E give 0xFF, 0x06.
-                    buff[i]     = (byte)((byte)((buffRaw[ReadIndex] % 64) * 4) + (byte)((buffRaw[ReadIndex + 2] / 4) % 4));
-                    buff[i + 1] = (byte)((byte)((buffRaw[ReadIndex + 1] % 64) * 4) + (byte)(buffRaw[ReadIndex + 2] % 4));
+                    buff[i]     = (byte)((buffRaw[ReadIndex] % 64) * 4 + (buffRaw[ReadIndex + 2] / 4) % 4);
+                    buff[i + 1] = (byte)((buffRaw[ReadIndex + 1] % 64) * 4 + buffRaw[ReadIndex + 2] % 4);
                     ReadIndex = ReadIndex + 3;
                 }
 

@@ -22,10 +22,10 @@ using DSP;
 			// Fs is the sampling frequency (1/Ts)
 			// cutoffFrequencyHz is the filter cut-off frequency
 
-            double W_U = 2.0 * Fs * Math.Tan(Math.PI * cutoffFrequencyHz / (double)Fs);
+            double W_U = 2.0 * Fs * Math.Tan(Math.PI * cutoffFrequencyHz / Fs);
 			// Damping term of pole pair k, positive for every k in 1..n/2. For n=4, k=1 gives
 			// 0.3827 and k=2 gives 0.9239.
-			double CW_K = -Math.Cos(Math.PI * (2 * (double)k + n - 1) / ((double)2 * n));
+			double CW_K = -Math.Cos(Math.PI * (2 * k + n - 1) / (2 * n));
             // Numerator is W_U²·(1, 2, 1), a double zero at z=-1 that makes this a lowpass.
             // Example: Fs=100 and fc=10 give W_U = 200·tan(0.1π) ≈ 64.98.
             a[0] = W_U * W_U;
@@ -62,8 +62,8 @@ using DSP;
 		{
 			// Reciprocal of the lowpass prewarped frequency, so 1/W_U below equals
 			// 2·Fs·tan(π·fc/Fs).
-			double W_U = 1.0 / (2 * Fs * Math.Tan(Math.PI * cutoffFrequencyHz / (double)Fs));
-			double CW_K = -Math.Cos(Math.PI * (2 * (double)k + n - 1) / ((double)2 * n));
+			double W_U = 1.0 / (2 * Fs * Math.Tan(Math.PI * cutoffFrequencyHz / Fs));
+			double CW_K = -Math.Cos(Math.PI * (2 * k + n - 1) / (2 * n));
 
 
 			// Numerator is 4Fs²·(1, -2, 1), a double zero at z=1 that blocks DC.
