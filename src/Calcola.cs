@@ -57,10 +57,10 @@ namespace PriviMex
             // scaled Qc times Probe.Tilt / 10000, so the ×5 must come before the subtraction.
             if (Dati.Probe.Name.Contains("N"))
             {
-                double TEMP = Dati.Probe.Tilt / 10000.0;
+                double fsCoeff = Dati.Probe.Tilt / 10000.0;
                 Dati.DataElabRT.Qc = Dati.DataElabRT.Qc * 5;
                 Dati.DataElabRT.Fs = Dati.DataElabRT.Fs * 3;
-                Dati.DataElabRT.Fs = Dati.DataElabRT.Fs - (Dati.DataElabRT.Qc * TEMP);
+                Dati.DataElabRT.Fs = Dati.DataElabRT.Fs - (Dati.DataElabRT.Qc * fsCoeff);
                 Dati.DataElabRT.Tilt = 0;
             }
             else
@@ -135,10 +135,10 @@ namespace PriviMex
 
             if (Dati.Probe.Name.Contains("N"))
             {
-                double TEMP = Dati.Probe.Tilt / 10000.0;
+                double fsCoeff = Dati.Probe.Tilt / 10000.0;
                 Dati.DataElab.Qc = Dati.DataElab.Qc * 5;
                 Dati.DataElab.Fs = Dati.DataElab.Fs * 3;
-                Dati.DataElab.Fs = Dati.DataElab.Fs - (Dati.DataElab.Qc * TEMP);
+                Dati.DataElab.Fs = Dati.DataElab.Fs - (Dati.DataElab.Qc * fsCoeff);
                 Dati.DataElab.Tilt = 0;
             }
             else

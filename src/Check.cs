@@ -11,7 +11,7 @@ namespace PriviMex
     {
         private int counter;
         private int depthCounter;
-        private double checknum;
+        private double speed;
         private bool checkE;
         private bool readmode;
         private IntPtr hDIO;
@@ -297,7 +297,7 @@ namespace PriviMex
                 if (records.Contains("999999"))
                 {
                     depthCounter = 0;
-                    checknum = 0;
+                    speed = 0;
                     labDepthVal.Text = "OK";
                     labDepthVal.BackColor = Color.Green;
                     checkE = true;
@@ -310,10 +310,10 @@ namespace PriviMex
                         {
                             // Each record counts as 1 cm of depth; the first record's six digits
                             // divided by 10 give speed, e.g. "000125" is 12.5 cm/s.
-                            checknum = (Convert.ToDouble(records.Substring(0, 6))) / 10;
+                            speed = (Convert.ToDouble(records.Substring(0, 6))) / 10;
                             depthCounter += records.Length / 6;
                             labDepthVal.Text = depthCounter.ToString() + " cm";
-                            labSpeedVal.Text = checknum.ToString() + " cm/s";
+                            labSpeedVal.Text = speed.ToString() + " cm/s";
 
                         }
                         catch (FormatException)

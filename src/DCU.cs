@@ -136,7 +136,7 @@ namespace PriviMex
         /// <summary>
         /// Last recorded depth in cm.
         /// </summary>
-        private int index = 1;
+        private int lastDepth = 1;
         /// <summary>
         /// Clicks left before btnClose stops the acquisition.
         /// </summary>
@@ -199,7 +199,7 @@ namespace PriviMex
 
         private string SelectedWave = "";
         private string SelectedPath = "";
-        private int ax;
+        private int bytesRead;
         private int timeout;
         private int DataS1OK;
         private int DataS2OK;
@@ -215,8 +215,8 @@ namespace PriviMex
 
         private TreeNode PrevNode;
 
-        private double medium1;
-        private double medium2;
+        private double mean1;
+        private double mean2;
 
         #endregion
 
@@ -561,8 +561,8 @@ namespace PriviMex
             // Seconds since StartTimeStamp plus the loaded time; for example, 3725 s shows
             // 01:02:05.
             Dati.DataElab.TimeStamp = Dati.DataElab.TimeStampLoad + timeSpan.Hours * 3600 + timeSpan.Minutes * 60 + timeSpan.Seconds;
-            long t3 = Dati.DataElab.TimeStamp / 3600, t2 = (Dati.DataElab.TimeStamp - t3 * 3600) / 60, t1 = Dati.DataElab.TimeStamp % 60;
-            LtbValTime.Text = Convert.ToString(t3).PadLeft(2, '0') + ":" + Convert.ToString(t2).PadLeft(2, '0') + ":" + Convert.ToString(t1).PadLeft(2, '0');
+            long hours = Dati.DataElab.TimeStamp / 3600, minutes = (Dati.DataElab.TimeStamp - hours * 3600) / 60, seconds = Dati.DataElab.TimeStamp % 60;
+            LtbValTime.Text = Convert.ToString(hours).PadLeft(2, '0') + ":" + Convert.ToString(minutes).PadLeft(2, '0') + ":" + Convert.ToString(seconds).PadLeft(2, '0');
 
             DTD.SetValue(Dati.DataElabRT.U2);
 
@@ -596,7 +596,7 @@ namespace PriviMex
             while ((Dati.dataRaw.Depth + Dati.DepthOffset > Dati.DataElab.Depth))
             {
                 // Stops once the last recorded depth is 9999 cm past DepthOffset.
-                if (index - Dati.DepthOffset + 1 >= 10000)
+                if (lastDepth - Dati.DepthOffset + 1 >= 10000)
                 {
                     this.Stop();
                     return;
@@ -611,7 +611,7 @@ namespace PriviMex
                     if (Setting.Dtraw) { Dati.DataElab.Rf = 0; Dati.DataElab.Qt = 0; }
                 }
 
-                index = Dati.DataElab.Depth;
+                lastDepth = Dati.DataElab.Depth;
                 LtbValDepth.Text = Dati.DataElab.Depth.ToString();
                 LtbValSpeed.Text = Dati.DataElab.Speed.ToString();
 
@@ -2099,7 +2099,7 @@ namespace PriviMex
                 // onto them.
                 if (result == DialogResult.OK) { WaveG1.Clear(); WaveG2.Clear(); }
 
-                ax = 0;
+                bytesRead = 0;
 
                 DrawGrid();
 
@@ -2188,14 +2188,14 @@ namespace PriviMex
                         // Reads the 72014-byte cone record. timeout resets on each chunk, so the
                         // loop ends after 100 idle passes of about 20 ms. Example: 36007 bytes
                         // shows 50 %.
-                        timeout = 0; ax = 0; while ((ax < 72014) && (timeout < 100))
+                        timeout = 0; bytesRead = 0; while ((bytesRead < 72014) && (timeout < 100))
                         {
                             if (RS485.BytesToRead > 0)
                             {
-                                timeout = 0; ax = ax + RS485.Read(readsbuff, ax, (72014 - ax));
+                                timeout = 0; bytesRead = bytesRead + RS485.Read(readsbuff, bytesRead, (72014 - bytesRead));
                             }
 
-                            this.Text = langStr[Dati.Language * 31 + 28] + " " + (ax * 100 / 72014).ToString() + "%";
+                            this.Text = langStr[Dati.Language * 31 + 28] + " " + (bytesRead * 100 / 72014).ToString() + "%";
 
                             Thread.Sleep(20); timeout++;
                         }
@@ -3088,13 +3088,13 @@ namespace PriviMex
         /// </summary>
         private void DrawGrid()
         {
-            double val1, val2, MaxI; 
+            double bandHeight, labelValue, labelStep; 
 
-            MaxI = GDScale / 1000;
+            labelStep = GDScale / 1000;
 
             // 20 bands lie between 30 px margins at top and bottom. Only the centre line (i = 10)
             // uses the dark pen.
-            val1 = ((bmap1.Height - 60) / 20.0); 
+            bandHeight = ((bmap1.Height - 60) / 20.0); 
 
             gScale.Clear(Color.White);
             g1.Clear(Color.White);
@@ -3104,14 +3104,14 @@ namespace PriviMex
 
             for (int i = 0, j = 10; i <= 20; i++)
             {
-                if (i == 10) { g1.DrawLine(GridPen, 20, (int)Math.Round(30 + val1 * i), bmap1.Width - 20, (int)Math.Round(30 + val1 * i)); } else { g1.DrawLine(GridPenLight, 20, (int)Math.Round(30 + val1 * i), bmap1.Width - 20, (int)Math.Round(30 + val1 * i)); }
+                if (i == 10) { g1.DrawLine(GridPen, 20, (int)Math.Round(30 + bandHeight * i), bmap1.Width - 20, (int)Math.Round(30 + bandHeight * i)); } else { g1.DrawLine(GridPenLight, 20, (int)Math.Round(30 + bandHeight * i), bmap1.Width - 20, (int)Math.Round(30 + bandHeight * i)); }
 
                 if (i % 2 == 0)
                 {
                     // Labels on every second line run from 10 × GDScale/1000 at the top down to
                     // −10 × at the bottom. For example, GDScale 100 gives 1, 0.8 … −1.
-                    val2 = j * MaxI; j = j - 2;
-                    gScale.DrawString(Convert.ToString(val2), font, bBrush, bmapScale.Width - g1.MeasureString(Convert.ToString(val2), font).Width, (float)(25 + val1 * i));
+                    labelValue = j * labelStep; j = j - 2;
+                    gScale.DrawString(Convert.ToString(labelValue), font, bBrush, bmapScale.Width - g1.MeasureString(Convert.ToString(labelValue), font).Width, (float)(25 + bandHeight * i));
                 }
             }
 
@@ -3200,7 +3200,7 @@ namespace PriviMex
                 // summed onto the stored values instead of replacing them.
                 if (WaveG1.Count > 0 && WaveG2.Count > 0)
                 {
-                    medium1 = 0; medium2 = 0; WaveG1Temp.Clear(); WaveG2Temp.Clear();
+                    mean1 = 0; mean2 = 0; WaveG1Temp.Clear(); WaveG2Temp.Clear();
                     // i steps by 2 over 9600 bytes, which gives 4800 samples per box. In S mode
                     // these are two interleaved channels of 2400 samples each.
                     for (int i = 0; i < 9600; i = i + 2)
@@ -3209,39 +3209,39 @@ namespace PriviMex
                         // negative. For example, 0xFF, 0xFE gives 65534 − 65536 = −2 before
                         // scaling by mms.
                         if (buff1[i + 4] > 127) { P1 = buff1[i + 4] * 256 + buff1[i + 5] - 65536; } else { P1 = buff1[i + 4] * 256 + buff1[i + 5]; }
-                        medium1 = medium1 + P1; WaveG1Temp.Add(P1 * Dati.SSett.mms);
+                        mean1 = mean1 + P1; WaveG1Temp.Add(P1 * Dati.SSett.mms);
 
                         if (buff2[i + 4] > 127) { P2 = buff2[i + 4] * 256 + buff2[i + 5] - 65536; } else { P2 = buff2[i + 4] * 256 + buff2[i + 5]; }
-                        medium2 = medium2 + P2; WaveG2Temp.Add(P2 * Dati.SSett.mms * DataS2OK);
+                        mean2 = mean2 + P2; WaveG2Temp.Add(P2 * Dati.SSett.mms * DataS2OK);
                     }
 
                     // The mean of the 4800 raw samples, scaled by mms, is subtracted from each
                     // value so every trace is centred on zero.
-                    medium1 = medium1 / 4800 * Dati.SSett.mms; medium2 = medium2 / 4800 * Dati.SSett.mms;
+                    mean1 = mean1 / 4800 * Dati.SSett.mms; mean2 = mean2 / 4800 * Dati.SSett.mms;
 
                     for (int i = 0; i < 4800; i++)
                     {
-                        WaveG1[i] = WaveG1[i] + (WaveG1Temp[i] - medium1); WaveG2[i * DataS2OK] = WaveG2[i * DataS2OK] + (WaveG2Temp[i] - medium2) * DataS2OK;
+                        WaveG1[i] = WaveG1[i] + (WaveG1Temp[i] - mean1); WaveG2[i * DataS2OK] = WaveG2[i * DataS2OK] + (WaveG2Temp[i] - mean2) * DataS2OK;
 
                         Auto = AutoScaleChart(WaveG1[i], WaveG2[i], Auto);
                     }    
                 }
                 else {
-                    medium1 = 0; medium2 = 0;
+                    mean1 = 0; mean2 = 0;
                     for (int i = 0; i < 9600; i = i + 2)
                     {
                         if (buff1[i + 4] > 127) { P1 = buff1[i + 4] * 256 + buff1[i + 5] - 65536; } else { P1 = buff1[i + 4] * 256 + buff1[i + 5]; }
-                        medium1 = medium1 + P1; WaveG1.Add(P1 * Dati.SSett.mms);
+                        mean1 = mean1 + P1; WaveG1.Add(P1 * Dati.SSett.mms);
 
                         if (buff2[i + 4] > 127) { P2 = buff2[i + 4] * 256 + buff2[i + 5] - 65536; } else { P2 = buff2[i + 4] * 256 + buff2[i + 5]; }
-                        medium2 = medium2 + P2; WaveG2.Add(P2 * Dati.SSett.mms * DataS2OK);
+                        mean2 = mean2 + P2; WaveG2.Add(P2 * Dati.SSett.mms * DataS2OK);
                     } 
 
-                    medium1 = medium1 / 4800 * Dati.SSett.mms; medium2 = medium2 / 4800 * Dati.SSett.mms;
+                    mean1 = mean1 / 4800 * Dati.SSett.mms; mean2 = mean2 / 4800 * Dati.SSett.mms;
 
                     for (int i = 0; i < 4800; i++)
                     {
-                        WaveG1[i] = WaveG1[i] - medium1; WaveG2[i * DataS2OK] = WaveG2[i * DataS2OK] - medium2;
+                        WaveG1[i] = WaveG1[i] - mean1; WaveG2[i * DataS2OK] = WaveG2[i * DataS2OK] - mean2;
 
                         Auto = AutoScaleChart(WaveG1[i], WaveG2[i], Auto);
                     }
@@ -3334,28 +3334,28 @@ namespace PriviMex
         /// Reads one geophone record into buff. Returns 1 when the record completed and 0
         /// otherwise. Index 0 is used with buff1 and 1 with buff2.
         /// </summary>
-        private int ReadGeo(byte[] buff, int index)
+        private int ReadGeo(byte[] buff, int box)
         {
             int ReadIndex = 0;
             ADIO.UpPIN(2, hDIO);
             Thread.Sleep(10);
-            // Sends writesbuff[index]. cmdTrig has overwritten this byte with the box's own reply,
+            // Sends writesbuff[box]. cmdTrig has overwritten this byte with the box's own reply,
             // so each box is asked with what it answered.
-            RS485.Write(writesbuff, index, 1);
+            RS485.Write(writesbuff, box, 1);
             ADIO.DownPIN(2, hDIO);
             Thread.Sleep(100);
             timeout = 0;
-            ax = 0;
+            bytesRead = 0;
             // timeout is reset on every chunk, so the loop ends either at the full 14408 bytes or
             // after 100 idle passes of about 10 ms. Only a full record returns 1.
-            while ((ax < 14408) && (timeout < 100))
+            while ((bytesRead < 14408) && (timeout < 100))
             {
                 if (RS485.BytesToRead > 0)
                 {
                     timeout = 0;
-                    ax = ax + RS485.Read(buffRaw, ax, RS485.BytesToRead);
+                    bytesRead = bytesRead + RS485.Read(buffRaw, bytesRead, RS485.BytesToRead);
                 }
-                this.Text = langStr[Dati.Language * 31 + 28] + " " + (ax * 100 / 14408).ToString() + "%";
+                this.Text = langStr[Dati.Language * 31 + 28] + " " + (bytesRead * 100 / 14408).ToString() + "%";
                 Thread.Sleep(10); timeout++;
             }
 

@@ -192,7 +192,7 @@ namespace PriviMex
             Application.DoEvents();
             if (RS485.IsOpen) { RS485.Close(); }
            //INIT
-            for (int i = 0; i < 10; i++) { end[i] = 0; }
+            for (int i = 0; i < 10; i++) { recordCount[i] = 0; }
             newconedetect = 0;
             noJ = 0;
             RS485.BaudRate = 9600;
@@ -258,7 +258,7 @@ namespace PriviMex
              if (tabTest.SelectedIndex != tabtestIndex) {tabTest.SelectedIndex = tabtestIndex;}
         }
         //
-        private int[] end = new int[10];
+        private int[] recordCount = new int[10];
         /// <summary>
         /// Serial data builds up here across ticks until a whole frame has arrived.
         /// </summary>
@@ -283,7 +283,7 @@ namespace PriviMex
                         String temp = receiveBuffer.Substring(receiveBuffer.IndexOf("AAA") + 27, 9);
                         receiveBuffer = "";
                         //
-                        String detect_j = data.Substring(0, 1);
+                        String tag = data.Substring(0, 1);
                         //
                         if (temp.Equals("000000BBB", StringComparison.Ordinal))
                         { tbTempe.Text = langStrChk[Dati.Language * 2 + 0]; Dati.Probe.TempOn = 0; }
@@ -295,21 +295,21 @@ namespace PriviMex
                         {
                             // By operator precedence this block runs either after more than 30
                             // frames with no "j" while seismic is still "---", or on every frame
-                            // once S3X is shown. In the S3X case only end[9] is counted and the
-                            // text is kept.
+                            // once S3X is shown. In the S3X case only recordCount[9] is counted and
+                            // the text is kept.
                             if (!tbSeismic.Text.Contains(langStrChk[Dati.Language * 2 + 1] + " S3X"))
                             {
                                 tbSeismic.Text = langStrChk[Dati.Language * 2 + 0];
                             }
 
-                            end[9] += 1;
+                            recordCount[9] += 1;
                             newconedetect = 0;
                             noJ = 0;
                         }
                         else { noJ += 1; }
 
                         // DETECT PROBE DATA //////////////////
-                        if (detect_j.Contains("j"))
+                        if (tag.Contains("j"))
                         {
                             Dati.Probe.Type = data.Substring(1, 6);
                             // "DSC" is tested before "SC" because every "DSC" type also contains
@@ -342,71 +342,71 @@ namespace PriviMex
                                 tbTempe.Text = langStrChk[Dati.Language * 2 + 0];
                                 Dati.Probe.TempOn = 0;
                             }
-                            end[9] += 1;
+                            recordCount[9] += 1;
                             newconedetect = 0;
                             noJ = 0;
                         }
-                        else if (detect_j.Contains("a"))
+                        else if (tag.Contains("a"))
                         {
                             Dati.Probe.Name = data.Substring(1, 6);
-                            end[0]++;
+                            recordCount[0]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("b"))
+                        else if (tag.Contains("b"))
                         {
                             // A payload that is not a number throws. The catch drops the buffer
                             // and the next tick tries again.
                             Dati.Probe.Qc = Convert.ToInt32(data.Substring(1, 6));
-                            end[1]++;
+                            recordCount[1]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("c"))
+                        else if (tag.Contains("c"))
                         {
                             Dati.Probe.Fs = Convert.ToInt32(data.Substring(1, 6));
-                            end[2]++;
+                            recordCount[2]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("d"))
+                        else if (tag.Contains("d"))
                         {
                             Dati.Probe.U2 = Convert.ToInt32(data.Substring(1, 6));
-                            end[3]++;
+                            recordCount[3]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("e"))
+                        else if (tag.Contains("e"))
                         {
                             Dati.Probe.Tilt = Convert.ToInt32(data.Substring(1, 6));
-                            end[4]++;
+                            recordCount[4]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("f"))
+                        else if (tag.Contains("f"))
                         {
                             Dati.Probe.Tempe = Convert.ToInt32(data.Substring(1, 6));
-                            end[5]++;
+                            recordCount[5]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("g"))
+                        else if (tag.Contains("g"))
                         {
                             Dati.Probe.Day = Convert.ToInt32(data.Substring(1, 6));
-                            end[6]++;
+                            recordCount[6]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("h"))
+                        else if (tag.Contains("h"))
                         {
                             Dati.Probe.Month = Convert.ToInt32(data.Substring(1, 6));
-                            end[7]++;
+                            recordCount[7]++;
                             newconedetect = 0;
                         }
-                        else if (detect_j.Contains("i"))
+                        else if (tag.Contains("i"))
                         {
                             Dati.Probe.Year = Convert.ToInt32(data.Substring(1, 6));
-                            end[8]++;
+                            recordCount[8]++;
                             newconedetect = 0;
                         }
                         // END DETECT PROBE DATA //////////////
                         // ALL DATA IS READ ///////////////////
-                        if (end[0] > 0 && end[1] > 0 && end[2] > 0
-                            && end[3] > 0 && end[4] > 0 && end[5] > 0
-                            && end[6] > 0 && end[7] > 0 && end[8] > 0 && end[9] > 0)
+                        if (recordCount[0] > 0 && recordCount[1] > 0 && recordCount[2] > 0
+                            && recordCount[3] > 0 && recordCount[4] > 0 && recordCount[5] > 0
+                            && recordCount[6] > 0 && recordCount[7] > 0 && recordCount[8] > 0 && recordCount[9] > 0)
                         {
                             // Reached only after every record and the type or seismic state have
                             // been seen at least once. Each value shown is the last one received.

@@ -222,12 +222,12 @@ namespace PriviMex
 
         private void pbL_Click(object sender, EventArgs e)
         {
-            MsgPP dlg3 = new MsgPP(); dlg3.setMsg(MSGText[0], MSGText[1], 2, false);
-            if (dlg3.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
+            MsgPP dlg = new MsgPP(); dlg.setMsg(MSGText[0], MSGText[1], 2, false);
+            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
             {
                 // The form text is loaded only in the constructor, so the program exits and starts
                 // again to apply the new language.
-                var frm2 = new Lang(); frm2.ShowDialog();
+                var frmLang = new Lang(); frmLang.ShowDialog();
                 System.Windows.Forms.Application.Exit();
                 System.Diagnostics.Process.Start(@"\FFSDISK\TGAS12\TGAS12.EXE", "");
                 // Under Mono, Exit from this modal dialog leaves the main loop running.
