@@ -244,7 +244,7 @@ namespace PriviMex
             print.StartInfo.UseShellExecute = false;
             print.StartInfo.FileName = "\\FFSDISK\\sm.exe";
 
-            base.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            WindowState = FormWindowState.Maximized;
 
             cmdREnc.Visible = false;
             btnStart.Enabled = false;
@@ -514,7 +514,7 @@ namespace PriviMex
            
             TEnc.Enabled = true;
 
-            base.Focus();
+            Focus();
         }
 
         #endregion

@@ -138,7 +138,7 @@ namespace PriviMex
         {
             if (lvDir.SelectedIndices.Count > 0)
             {
-                lvFilesFill(lvDir.SelectedIndices[0]); ;
+                lvFilesFill(lvDir.SelectedIndices[0]);
             }
         }
 
@@ -168,7 +168,7 @@ namespace PriviMex
         {
             if (lvDirUSB.SelectedIndices.Count > 0)
             {
-                lvFilesUSBFill(lvDirUSB.SelectedIndices[0]); ;
+                lvFilesUSBFill(lvDirUSB.SelectedIndices[0]);
             }
         }
 

@@ -275,7 +275,7 @@ namespace PriviMex
             // A frame is an 'A', two skipped characters, then 30 characters whose first 24 are
             // four 6-character fields: Qc, Fs, U2, Tilt.
             receiveBuffer = receiveBuffer + RS485.ReadExisting();
-            // 36 characters, as in the port's ReceivedBytesThreshold, leave room for one frame.
+            // 36 characters leave room for one frame.
             // The loop drains every complete frame buffered.
             while (receiveBuffer.Length > 35)
             {
