@@ -2224,7 +2224,7 @@ namespace PriviMex
 
             writer1.WriteLine(intervalms);
 
-            writer1.WriteLine((double)Dati.SSett.nsamplew);
+            writer1.WriteLine(Dati.SSett.nsamplew);
 
             writer1.WriteLine(Dati.SSett.Depth / 100.0);
 
@@ -2242,7 +2242,7 @@ namespace PriviMex
 
                     writer2.WriteLine(intervalms);
 
-                    writer2.WriteLine((double)Dati.SSett.nsamplew);
+                    writer2.WriteLine(Dati.SSett.nsamplew);
 
                     writer2.WriteLine((Dati.SSett.Depth - secondSensor) / 100.0);
 
@@ -2274,7 +2274,7 @@ namespace PriviMex
 
                 writer2.WriteLine(intervalms);
 
-                writer2.WriteLine((double)Dati.SSett.nsamplew);
+                writer2.WriteLine(Dati.SSett.nsamplew);
 
                 writer2.WriteLine((Dati.SSett.Depth - secondSensor) / 100.0);
 
@@ -2301,7 +2301,7 @@ namespace PriviMex
             {
                 writer1 = new StreamWriter(dir1 + "\\" + Dati.SSett.Pol.Substring(0, 1) + "\\" + (Dati.SSett.Depth - 50).ToString("00000") + "-R" + Dati.SSett.Type + Dati.SSett.Pol.Substring(0, 1) + DT + ".txt", false, Encoding.Default, 1024 * 1024);
                 writer1.WriteLine(intervalms);
-                writer1.WriteLine((double)Dati.SSett.nsamplew);
+                writer1.WriteLine(Dati.SSett.nsamplew);
                 writer1.WriteLine((Dati.SSett.Depth - 50) / 100.0);
                 writer1.WriteLine(Dati.SSett.sro / 100.0);
                 writer1.WriteLine(Dati.SSett.sd / 100.0);
@@ -2313,7 +2313,7 @@ namespace PriviMex
 
                     writer2.WriteLine(intervalms);
 
-                    writer2.WriteLine((double)Dati.SSett.nsamplew);
+                    writer2.WriteLine(Dati.SSett.nsamplew);
 
                     writer2.WriteLine((Dati.SSett.Depth - 50 - secondSensor) / 100.0);
 

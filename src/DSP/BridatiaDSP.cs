@@ -174,11 +174,8 @@ namespace DSP
 		} // BandpassFilterButterworthImplementation
 		public double compute(double input)
 		{
-			double lowpassIn = input;
-			double lowpassOut = lowpassFilter.compute(lowpassIn);
-			double highpassIn = lowpassOut;
-			double highpassOut = highpassFilter.compute(highpassIn);
-            return highpassOut;
+			double lowpassOut = lowpassFilter.compute(input);
+			return highpassFilter.compute(lowpassOut);
 		} // compute
 	} // BandpassFilterButterworthImplementation
 
